@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ScriptSoundSlider : MonoBehaviour {
+
+
+
+	/// <summary>
+	/// Does nothing.
+	/// </summary>
+	public void moveSoundSlider(){
+
+
+	}
+}
