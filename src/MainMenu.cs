@@ -6,7 +6,7 @@ using System.Collections;
 /// Values index the menuScene array built in Awake, so their order and the 0-based numbering must
 /// match its slots.
 /// </summary>
-enum MainMenuScene { GameMenu=0, ModeSelect, StageSelect }
+public enum MainMenuScene { GameMenu=0, ModeSelect, StageSelect }
 
 public class MainMenu : MonoBehaviour {
     public GameObject gameMenu = null;

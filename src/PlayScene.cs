@@ -121,7 +121,7 @@ public class PlayScene : MonoBehaviour {
         resultLabel.text = GradeManager.Instance.CalculateSurvivalModeGrade().ToString();
         // The score is parsed back from the label text, so the grade's string form must be a plain
         // integer.
-        Social.ReportScore(int.Parse(resultLabel.text), "LEADERBOARD_ID_PLACEHOLDER",
+        Social.ReportScore(int.Parse(resultLabel.text), leaderBoardID,
                                     (bool success) => {
                                         Debug.Log("Write leaderBoard return " + success + " : " + resultLabel.text);
                                     });

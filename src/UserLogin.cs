@@ -10,5 +10,6 @@ public class UserLogin : MonoBehaviour {
             yield return new WaitForSeconds(GameConfig.LOGIN_RETRY_TIME);
         }
         Debug.Log("Login Done");
+        Application.LoadLevel("MainMenu");
     }
 }
