@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -232,5 +234,38 @@ public class JobTests
         string before = log.ToString();
         Do("click RandomButton");
         Assert.Contains("Equipped", log.ToString().Substring(before.Length));
+    }
+
+    [Fact]
+    public void ASurvivalRoundsPlayLogReachesTheServer()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
+        HttpListener server = new HttpListener();
+        server.Prefixes.Add(url);
+        server.Start();
+        Begin("UserLogin");
+        Do("wait 0.1", "click PlayButton", "click SurvivalButton", "wait 5");
+        NetworkManager.Instance.serverUrl = url;
+        var setting = StageManager.Instance.SubLevelSetting;
+        int patterns = Enumerable.Range(0, 5).Where(i => Find("Mission" + i) != null)
+            .Sum(i => 1 << Array.IndexOf(GameConfig.MISSION_ICONS, Find("Mission" + i).GetComponent<UISprite>().spriteName));
+        string combination = string.Concat(setting.resultOrder);
+        Answer();
+
+        var received = server.GetContextAsync();
+        Assert.True(received.Wait(10000));
+        Assert.Equal("/loglog.php", received.Result.Request.Url.AbsolutePath);
+        var form = new StreamReader(received.Result.Request.InputStream).ReadToEnd().Split('&')
+            .Select(field => field.Split('=')).ToDictionary(field => field[0], field => WebUtility.UrlDecode(field[1]));
+        received.Result.Response.Close();
+        server.Stop();
+        Assert.Equal(combination, form["orderCombination"]);
+        Assert.Equal(setting.length.ToString(), form["orderLength"]);
+        Assert.Equal(patterns.ToString(), form["patterns"]);
+        Assert.InRange(float.Parse(form["playTime"], System.Globalization.CultureInfo.InvariantCulture), 0.01f, 4);
+        Assert.Equal("1", form["successOrNot"]);
     }
 }
