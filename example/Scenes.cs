@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public static class Scenes
 {
-    public const string LeaderBoardID = "survival-board";
+    const string LeaderBoardID = "survival-board";
 
     static readonly string[] AtlasSprites = {
         "10-1gradeA", "10-2gradeB", "10-2gradeC", "10-2gradeD", "10-2gradeF",
