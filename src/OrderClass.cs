@@ -119,7 +119,7 @@ public class OrderClass
 		}
 
 		//첫번째 상자를 더하기
-		nTemp = Random.Range(0, nNumBox-1);
+		nTemp = Random.Range(0, nNumBox);
 		arrOrder[0] = nTemp;
 		nLeftBox--;
 		arrLog[nTemp]++;
@@ -131,7 +131,7 @@ public class OrderClass
 			{
 				// Drawing from a range one smaller and then bumping values at or above the
 				// previous box skips the previous box without a retry loop.
-				nTemp = Random.Range(0, nNumBox-2);
+				nTemp = Random.Range(0, nNumBox-1);
 				if(nTemp >= arrOrder[i-1])
 					nTemp++;
 			
@@ -146,7 +146,7 @@ public class OrderClass
 			{
 				// nTemp counts down over the unused boxes in index order, so it picks the nTemp-th
 				// unused box.
-				nTemp = Random.Range(0, nLeftBox -1 );
+				nTemp = Random.Range(0, nLeftBox);
 			
 				
 

@@ -36,6 +36,7 @@ public class RuleTests
     public void SetOrderLengthVisitsEveryBoxWithoutRepeatingOneTwiceInARow()
     {
         OrderClass order = new OrderClass(4);
+        HashSet<int> firsts = new HashSet<int>(), lasts = new HashSet<int>();
         for (int length = 4; length <= 7; length++)
             for (int run = 0; run < 50; run++)
             {
@@ -45,7 +46,11 @@ public class RuleTests
                 Assert.Equal(new[] { 0, 1, 2, 3 }, boxes.Distinct().OrderBy(b => b));
                 for (int i = 1; i < length; i++)
                     Assert.NotEqual(boxes[i - 1], boxes[i]);
+                firsts.Add(boxes[0]);
+                lasts.Add(boxes[length - 1]);
             }
+        Assert.Equal(4, firsts.Count);
+        Assert.Equal(4, lasts.Count);
     }
 
     [Fact]
@@ -79,6 +84,7 @@ public class RuleTests
             Assert.NotEqual(3, pattern[1] & 3);
             Assert.NotEqual(24, pattern[1] & 24);
         }
+        Assert.Contains(Enumerable.Range(0, 200), seed => SurvivalPatternGenerator.GetPattern(0, seed).SequenceEqual(new[] { 4, 4 }));
     }
 
     [Fact]

@@ -118,7 +118,7 @@ namespace MilaTec
 			temp1 = 0;
 			ntemp2 = 0;
 			//타일 뽑기
-			for (n = 1; n < 28; n++)
+			for (n = 0; n < 28; n++)
 				if (poss[3, n] > rand)
 				{
 					arrOut[0] = detail[0, n] + 4;
