@@ -161,6 +161,10 @@ public class MainMenu : MonoBehaviour {
 	}
 
     public void GenerateStageButtons() {
+        // Remove the buttons of an earlier visit
+        for (int i = stageRoot.transform.childCount - 1; i >= 0; --i)
+            Destroy(stageRoot.transform.GetChild(i).gameObject);
+
                 // Get Stage UI Prefab Widget
         UIWidget stageUI = stageRoot.GetComponent<UIWidget>();
 

@@ -274,8 +274,7 @@ public class OrderClass
 
 	//y좌표값을 추출
 	private int getY(int _nValue){
-		// This divides by nHeight, not nWidth, so it gives the row only when the grid is square.
-		return _nValue/nHeight;
+		return _nValue/nWidth;
 	}
 	/// <summary>
 	/// The first argument is multiplied by the width, so it is the row.
